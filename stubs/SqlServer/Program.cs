@@ -26,6 +26,7 @@ while (true)
 class Session(Stream stream, NpgsqlConnection database)
 {
     const byte Reply = 0x04, SqlBatch = 0x01, Rpc = 0x03, Login = 0x10, PreLogin = 0x12;
+    const byte Done = 0xFD, DoneProc = 0xFE;
     const ushort DoneCount = 0x0010, DoneError = 0x0002;
     // SQL_Latin1_General_CP1_CI_AS, sent with the login and with every string column.
     static readonly byte[] Collation = [0x09, 0x04, 0xD0, 0x00, 0x34];
@@ -46,6 +47,7 @@ class Session(Stream stream, NpgsqlConnection database)
                         w.Write([0x00, 0, 11, 0, 6, 0x01, 0, 17, 0, 1, 0xFF, 10, 0, 0, 0, 0, 0, 0x02]);
                         break;
                     case Login:
+                        // ENVCHANGE to the collation, LOGINACK for TDS 7.4 from server version 10.0, DONE.
                         w.Write((byte)0xE3);
                         w.Write((ushort)8);
                         w.Write([7, 5, .. Collation, 0]);
@@ -53,14 +55,16 @@ class Session(Stream stream, NpgsqlConnection database)
                         w.Write((byte)0xAD);
                         w.Write((ushort)(1 + 4 + 1 + program.Length + 4));
                         w.Write([1, 0x74, 0x00, 0x00, 0x04, (byte)(program.Length / 2), .. program, 10, 0, 0, 0]);
-                        WriteDone(w, 0xFD, 0, 0);
+                        WriteDone(w, Done, 0, 0);
                         break;
                     case SqlBatch:
-                        Execute(w, Encoding.Unicode.GetString(data, BitConverter.ToInt32(data, 0), data.Length - BitConverter.ToInt32(data, 0)), null, 0xFD);
+                        // ALL_HEADERS, whose first DWORD is its own length, then the statement.
+                        var headers = BitConverter.ToInt32(data, 0);
+                        Execute(w, Encoding.Unicode.GetString(data, headers, data.Length - headers), null, Done);
                         break;
                     case Rpc:
                         var parameters = ReadSpExecuteSql(data);
-                        Execute(w, (string)parameters[0].Value!, parameters, 0xFE);
+                        Execute(w, (string)parameters[0].Value!, parameters, DoneProc);
                         break;
                     default:
                         throw new NotSupportedException($"TDS packet type 0x{type:X2}");
@@ -68,8 +72,9 @@ class Session(Stream stream, NpgsqlConnection database)
                 Send(reply.ToArray());
             }
         }
-        catch (EndOfStreamException)
+        catch (Exception e) when (e is IOException || e is NotSupportedException)
         {
+            // The client went away, or sent what the stand-in does not speak: end the session.
         }
     }
 
@@ -90,14 +95,12 @@ class Session(Stream stream, NpgsqlConnection database)
     void Send(byte[] tokens)
     {
         const int size = 4096 - 8;
-        for (int offset = 0, packet = 1; offset < tokens.Length || offset == 0; offset += size, packet++)
+        for (int offset = 0, packet = 1; offset < tokens.Length; offset += size, packet++)
         {
             var length = Math.Min(size, tokens.Length - offset);
             var last = offset + length == tokens.Length;
             stream.Write([Reply, (byte)(last ? 1 : 0), (byte)((length + 8) >> 8), (byte)(length + 8), 0, 0, (byte)packet, 0]);
             stream.Write(tokens, offset, length);
-            if (last)
-                break;
         }
     }
 
@@ -127,7 +130,7 @@ class Session(Stream stream, NpgsqlConnection database)
                 case 0x26:
                     r.ReadByte();
                     var bytes = r.ReadBytes(r.ReadByte());
-                    value = bytes.Length == 0 ? null : bytes.Length == 4 ? BitConverter.ToInt32(bytes) : BitConverter.ToInt64(bytes);
+                    value = bytes.Length == 0 ? null : BitConverter.ToInt32(bytes);
                     break;
                 case var type:
                     throw new NotSupportedException($"parameter type 0x{type:X2}");
