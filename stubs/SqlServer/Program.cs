@@ -159,7 +159,8 @@ class Session(Stream stream, NpgsqlConnection database)
                 w.Write(parameters[ordinal].Status);
                 w.Write(0);
                 w.Write((ushort)0x0001);
-                WriteColumn(w, value!.GetType(), value);
+                WriteColumn(w, value!.GetType());
+                WriteValue(w, value.GetType(), value);
                 WriteDone(w, done, 0, 0);
                 return;
             }
@@ -175,7 +176,7 @@ class Session(Stream stream, NpgsqlConnection database)
                     {
                         w.Write(0);
                         w.Write((ushort)0x0001);
-                        WriteColumn(w, reader.GetFieldType(i), null);
+                        WriteColumn(w, reader.GetFieldType(i));
                         WriteBVarChar(w, reader.GetName(i));
                     }
                     for (rows = 0; reader.Read(); rows++)
@@ -203,8 +204,8 @@ class Session(Stream stream, NpgsqlConnection database)
         }
     }
 
-    // TYPE_INFO of a column of this CLR type, followed by the value when it is given.
-    static void WriteColumn(BinaryWriter w, Type type, object? value)
+    // TYPE_INFO of a column of this CLR type.
+    static void WriteColumn(BinaryWriter w, Type type)
     {
         if (type == typeof(int))
             w.Write([0x26, 4]);
@@ -220,8 +221,6 @@ class Session(Stream stream, NpgsqlConnection database)
             w.Write([0x2A, 7]);
         else
             throw new NotSupportedException($"column type {type.Name}");
-        if (value != null)
-            WriteValue(w, type, value);
     }
 
     static void WriteValue(BinaryWriter w, Type type, object? value)
