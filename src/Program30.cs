@@ -367,8 +367,8 @@ namespace RetriveUsingLinQ
             var ds = new DataSet(); 
             var table = new DataTable();
             table.Columns.Add("CustomerID", typeof(int));
-            // TerritoryID is nullable on Customer, so a null value is stored as DBNull. Field<int>
-            // below would then throw for a row that passes the filter.
+            // TerritoryID is nullable on Customer, so a null value is stored as DBNull and read
+            // back below as int?.
             table.Columns.Add("TerritoryID", typeof(int));
             table.Columns.Add("AccountNumber",typeof(string));
             table.Columns.Add("CustomerType", typeof(char));
@@ -381,7 +381,7 @@ namespace RetriveUsingLinQ
                 from tempSet in table.AsEnumerable()
                 where tempSet.Field<int>("CustomerID") > 250
                 select new {CustomerID = tempSet.Field<int>("CustomerID"),
-                                TerritoryID = tempSet.Field<int>("TerritoryID"),
+                                TerritoryID = tempSet.Field<int?>("TerritoryID"),
                                 AccountNumber = tempSet.Field<string>("AccountNumber"),
                                 CustomerType = tempSet.Field<char>("CustomerType"),
                                 rowguid = tempSet.Field<Guid>("rowguid"),

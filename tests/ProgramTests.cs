@@ -112,8 +112,14 @@ namespace RetriveUsingLinQ.Tests
         }
 
         [Fact]
-        public void LinQQueryDatasetWritesItsPasses()
+        public void LinQQueryDatasetWritesItsPassesWithACustomerOfNoTerritory()
         {
+            // The series queries customers above 250, so the one with no territory must be among them.
+            using (var context = new RetriveUsingLinQfromSQLDataContext())
+            {
+                while (context.uspInsertIntoCustomer() <= 250) { }
+                context.ExecuteCommand("update sales.customer set TerritoryID = null where CustomerID = (select max(CustomerID) from sales.customer)");
+            }
             AssertWritesPasses("LinQQueryDataset", Program.GatherDataLinQQueryDataset);
         }
 
