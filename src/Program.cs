@@ -285,12 +285,12 @@ namespace RetriveUsingLinQ
             {
                 numbers[i] = i + 1;
             }
-            // This is deferred until Sum runs. newFunction rounds odd values up to the next even
+            // This is deferred until Sum runs. roundUpToEven rounds odd values up to the next even
             // number, so only even values pass the test. For example, 4 stays 4 and 5 becomes 6.
             // The result is the sum of squares of 2, 4, ..., 1000.
             var results =
                 from temp in numbers
-                where temp == newFunction(temp)
+                where temp == roundUpToEven(temp)
                 select temp * temp;
 
             // The result is thrown away. The call is here only to force the query to run inside
@@ -398,12 +398,12 @@ namespace RetriveUsingLinQ
         /// Returns an even number. Even input comes back unchanged, and odd input gets 1 added.
         /// Overflows at int.MaxValue.
         /// </summary>
-        private static int newFunction(int rec1)
+        private static int roundUpToEven(int number)
         {
-            if (rec1 % 2 == 0)
-                return rec1;
+            if (number % 2 == 0)
+                return number;
             else
-                return rec1 + 1;
+                return number + 1;
         }
 
         
