@@ -246,10 +246,9 @@ namespace RetriveUsingLinQ
         {
             Stopwatch w = new Stopwatch();
             w.Start();
-            XDocument xResults = new XDocument();
             // Reads the file written by GatherDataLinQInsertingDirect, so that step must run
             // first. Main keeps this order, and a missing file throws here.
-            xResults = XDocument.Load(@"c:\LinQInsertDirect.xml", LoadOptions.PreserveWhitespace);
+            XDocument xResults = XDocument.Load(@"c:\LinQInsertDirect.xml", LoadOptions.PreserveWhitespace);
             var results = from xmlRecords in xResults.Descendants("LinQInsertDirect")
                           select new
                           {
@@ -389,7 +388,7 @@ namespace RetriveUsingLinQ
                 };
             double total = 0;
             foreach (var r in table2)
-                total += Convert.ToDouble(r.CustomerID);
+                total += r.CustomerID;
             w.Stop();
             return w.ElapsedTicks / 100;
         }
